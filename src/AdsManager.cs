@@ -129,6 +129,12 @@ public class AdsManager : MonoBehaviour, IInterstitialAdListener
     
     public void onInterstitialLoaded()
     {
+        // The start ad asked for before the interstitial had loaded is shown now, once.
+        if (_startAd)
+        {
+            _startAd = false;
+            ShowAtStart();
+        }
     }
 
     public void onInterstitialFailedToLoad()
