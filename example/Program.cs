@@ -40,7 +40,7 @@ public class Scene
         managers.AddComponent<EnemySpawn>().copPrefab = new GameObject("Cop") { tag = "Cop", activeSelf = false };
         WantedLevel wanted = managers.AddComponent<WantedLevel>();
         wanted.stars = Add<Image>("Stars");
-        wanted.starsSprites = Enumerable.Range(0, 6).Select(n => Art<Sprite>(n + " stars")).ToArray();
+        wanted.starsSprites = Enumerable.Range(0, 6).Select(n => Art<Sprite>(n.ToString())).ToArray();
         ads = Add<AdsManager>("Ads");
         ads.AppKey = "example-app-key";
 
@@ -133,7 +133,7 @@ public class Scene
         }
         GameManager game = GameManager.Instance;
         return $"fullness {game.fullness}, breakDown {game.breakDown}, accidents {game.accidentCount}, " +
-            $"{WantedLevel.Instance.stars.sprite?.name}, standing {Standing().Length}, cops {GameObject.FindGameObjectsWithTag("Cop").Length}, " +
+            $"stars {WantedLevel.Instance.stars.sprite?.name}, standing {Standing().Length}, cops {GameObject.FindGameObjectsWithTag("Cop").Length}, " +
             $"timeScale {Time.timeScale}, pitch {timeStop.backMusic.pitch}, timeMultiply {PlayerMovement.timeMultiply}, sun {timeStop.sun.enabled}, " +
             $"particles {particles.time:0.0}, player {player.GetComponent<Renderer>().material.name}, level {Application.loadedLevel}";
     }

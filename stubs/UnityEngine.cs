@@ -22,7 +22,7 @@ namespace UnityEngine
         public static implicit operator bool(Object obj) => Live(obj) is not null;
 
         // Gone once that much game time has passed.
-        public static void Destroy(Object obj, float t = 0) => obj.destroyAt = Time.time + t;
+        public static void Destroy(Object obj, float t = 0) => obj.destroyAt = Math.Min(obj.destroyAt, Time.time + t);
         public static void DontDestroyOnLoad(Object target) => target.kept = true;
         public static GameObject Instantiate(GameObject original) => new GameObject(original.name) { tag = original.tag };
     }

@@ -34,7 +34,7 @@ public class JobTests
     public void CopKnocksDownWithoutMealAndOtherTagsChangeNothing()
     {
         scene.Run("person Cop");
-        Assert.Contains("fullness 0, breakDown 0, accidents 0, , standing 5", scene.Run("person Dog"));
+        Assert.Contains("fullness 0, breakDown 0, accidents 0, stars , standing 5", scene.Run("person Dog"));
         Assert.False(scene.people[0].transform.GetComponentsInChildren<Rigidbody>()[0].isKinematic);
         Assert.Equal(0, SoundManager.Instance.soundManager.plays);
     }
@@ -44,10 +44,10 @@ public class JobTests
     {
         GameManager.Instance.breakDown = 13;
         WantedLevel.Instance.gameObject.SendMessage("Start");
-        Assert.Contains("2 stars", scene.Run("wait 0.1"));
-        Assert.Contains("2 stars, standing 5, cops 0", scene.Run("person Player"));
+        Assert.Contains("stars 2", scene.Run("wait 0.1"));
+        Assert.Contains("stars 2, standing 5, cops 0", scene.Run("person Player"));
         Assert.Equal(0, SoundManager.Instance.copsAudioSource.plays);
-        Assert.Contains("3 stars, standing 4, cops 1", scene.Run("person Player"));
+        Assert.Contains("stars 3, standing 4, cops 1", scene.Run("person Player"));
         Assert.Contains(SoundManager.Instance.copsAudioSource.lastClip, SoundManager.Instance.copsRadioAudioClips);
     }
 
