@@ -23,7 +23,7 @@ public class WantedLevel : MonoBehaviour
     {
         gameManager = GameManager.Instance;
         // Resumes from earlier meals, e.g. breakDown 12 gives 2 stars.
-        starsCount = gameManager.breakDown / countPersonForStar;
+        starsCount = Mathf.Min(gameManager.breakDown / countPersonForStar, starsSprites.Length - 1);
 
         soundManager = SoundManager.Instance;
     }
@@ -35,12 +35,12 @@ public class WantedLevel : MonoBehaviour
 
     public void Stars()
     {
-        // Only every fifth meal (5, 10, 15…) adds a star and calls cops; starsSprites needs an
-        // entry for each breakDown / 5.
+        // Only every fifth meal (5, 10, 15…) adds a star and calls cops; the stars stop at
+        // the last entry of starsSprites.
         if (gameManager.breakDown % countPersonForStar == 0)
         {  
             Debug.Log("OSTTOK");
-            starsCount = gameManager.breakDown / countPersonForStar;
+            starsCount = Mathf.Min(gameManager.breakDown / countPersonForStar, starsSprites.Length - 1);
             stars.sprite = starsSprites[starsCount];
             
             RandomCopsSound();

@@ -133,6 +133,11 @@ namespace UnityEngine
         public static float timeScale = 1, time, unscaledDeltaTime;
     }
 
+    public static class Mathf
+    {
+        public static int Min(int a, int b) => Math.Min(a, b);
+    }
+
     public static class Random
     {
         static System.Random random = new System.Random();

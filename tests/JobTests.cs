@@ -49,6 +49,12 @@ public class JobTests
         Assert.Equal(0, SoundManager.Instance.copsAudioSource.plays);
         Assert.Contains("stars 3, standing 4, cops 1", scene.Run("person Player"));
         Assert.Contains(SoundManager.Instance.copsAudioSource.lastClip, SoundManager.Instance.copsRadioAudioClips);
+
+        GameManager.Instance.breakDown = 30;
+        WantedLevel.Instance.gameObject.SendMessage("Start");
+        Assert.Contains("stars 5", scene.Run("wait 0.1"));
+        GameManager.Instance.breakDown = 34;
+        Assert.Contains("stars 5, standing 3, cops 2", scene.Run("person Player"));
     }
 
     [Fact]
