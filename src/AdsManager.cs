@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using AppodealAds.Unity.Api;
 using AppodealAds.Unity.Common;
 using UnityEngine;
