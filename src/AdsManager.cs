@@ -77,8 +77,8 @@ public class AdsManager : MonoBehaviour, IInterstitialAdListener
 
     public void ShowInterstitial()
     {
-        int chanceShow;
-        int chanceShow2;
+        int adType;
+        int fallbackAdType;
         // Random.Range with ints excludes the upper bound, so this is 0 or 1: an even chance of
         // which ad type is tried first, with the other as fallback. If neither is loaded, nothing
         // is shown.
@@ -87,27 +87,27 @@ public class AdsManager : MonoBehaviour, IInterstitialAdListener
         
         if (randomShow == 0)
         {
-            chanceShow = InterstitialAd;
-            chanceShow2 = SkippableVideoAd;
+            adType = InterstitialAd;
+            fallbackAdType = SkippableVideoAd;
 
         }
         else
         {
-            chanceShow = SkippableVideoAd;
-            chanceShow2 = InterstitialAd;
+            adType = SkippableVideoAd;
+            fallbackAdType = InterstitialAd;
 
         }
 
-        if (Appodeal.isLoaded(chanceShow))
+        if (Appodeal.isLoaded(adType))
         {
-            Appodeal.show( chanceShow);
+            Appodeal.show(adType);
 
         }
             else
             {
-                if (Appodeal.isLoaded(chanceShow2))
+                if (Appodeal.isLoaded(fallbackAdType))
                 {
-                    Appodeal.show(chanceShow2);
+                    Appodeal.show(fallbackAdType);
 
                 }
             }
