@@ -28,19 +28,19 @@ public class SmallSpore : MonoBehaviour
       
         if(other.gameObject.tag == "Player")
         {         
-            DestroyCar();
-            CountCar();
+            KnockDown();
+            CountMeal();
             SoundManager.Instance.soundManager.PlayOneShot(SoundManager.Instance.playerEat);
         }
         if (other.gameObject.tag == "Cop")
         {
-            DestroyCar();
+            KnockDown();
         }
         // The recount runs on every trigger entry, whatever the tag.
         EnemySpawn.Instance.CountPersonsInScene();
     }
 
-    void DestroyCar()
+    void KnockDown()
     {
         car.GetComponent<RagdollPerson>().ActivateRagdoll();
         GetComponent<NavMeshAgent>().enabled = false;
@@ -53,7 +53,7 @@ public class SmallSpore : MonoBehaviour
         trigger.enabled = false;
     }
 
-    void CountCar()
+    void CountMeal()
     {
         GameManager.Instance.fullness += mealSmallSpore;
         // Must be incremented before Stars() below, which reads it.
