@@ -45,7 +45,7 @@ public class SmallSpore : MonoBehaviour
         car.GetComponent<RagdollPerson>().ActivateRagdoll();
         GetComponent<NavMeshAgent>().enabled = false;
         GetComponent<NavAI>().enabled = false;
-        GetComponent<SmallSpore>().enabled = false;
+        enabled = false;
         GetComponent<Animator>().enabled = false;
         Destroy(gameObject, 5);
         // Disabling the trigger is what stops further entries from counting again; a disabled

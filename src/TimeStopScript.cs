@@ -16,7 +16,7 @@ public class TimeStopScript : MonoBehaviour
     public AudioSource backMusic;
     void Start()
     {
-        sun.GetComponent<Light>().enabled = true;
+        sun.enabled = true;
         playerRenderer = player.GetComponent<Renderer>();
         // Initial list only; each slowdown replaces it with a fresh tag search.
         personsInScene = EnemySpawn.Instance.personsInScene;
@@ -39,7 +39,7 @@ public class TimeStopScript : MonoBehaviour
             Time.timeScale = .2f;
             backMusic.pitch = 0.3f;
             PlayerMovement.timeMultiply = 4;
-            sun.GetComponent<Light>().enabled = false;
+            sun.enabled = false;
             timeStopped = true;
             particlesHandler.SetActive(true);
 
@@ -55,7 +55,7 @@ public class TimeStopScript : MonoBehaviour
             // Chained assignment sets both timeScale and music pitch back to 1.
             backMusic.pitch = Time.timeScale = 1;
             PlayerMovement.timeMultiply = 1;
-            sun.GetComponent<Light>().enabled = true;
+            sun.enabled = true;
             timeStopped = false;
             particlesHandler.SetActive(false);
             playerRenderer.material = oldPlayerMaterial;
